@@ -74,7 +74,7 @@ namespace AutoMate.BPAServer.Migration.v11
 			CopyObjectConstruct1000ToObjectConstruct1100(Constant1000, Constant1100);
 
 			Constant1100.Comment = Constant1000.Comment;
-			Constant1100.ConstantUsage = Constant1000.ConstantUsage;
+			Constant1100.ConstantUsage = (AutoMate.Constructs.v11.ConstantUsageType)Constant1000.ConstantUsage;
 			Constant1100.Enabled = Constant1000.Enabled;
 			Constant1100.Encrypted = Constant1000.Encrypted;
 			Constant1000.Value = AutoMate.Utilities.v11.StringManager.DecryptWithMostAdvanced(Constant1000.Value);
@@ -205,7 +205,7 @@ namespace AutoMate.BPAServer.Migration.v11
 			ExclusionPeriod1100.Months = ExclusionPeriod1000.Months;
 			ExclusionPeriod1100.Scalar = ExclusionPeriod1000.Scalar;
 			ExclusionPeriod1100.ScheduleType = ExclusionPeriod1000.ScheduleType;
-			ExclusionPeriod1100.SourceType = ExclusionPeriod1000.SourceType;
+			ExclusionPeriod1100.SourceType = (AutoMate.Constructs.v11.ConstructType)ExclusionPeriod1000.SourceType;
 			ExclusionPeriod1100.StartTime = ExclusionPeriod1000.StartTime;
 			ExclusionPeriod1100.Weeks = ExclusionPeriod1000.Weeks;
 			ExclusionPeriod1100.RemoveID = ExclusionPeriod1000.RemoveID;
@@ -601,7 +601,7 @@ namespace AutoMate.BPAServer.Migration.v11
 
 			WorkflowItem1100.WorkflowID = WorkflowItem1000.WorkflowID;
 			WorkflowItem1100.ConstructID = WorkflowItem1000.ConstructID;
-			WorkflowItem1100.ConstructType = WorkflowItem1000.ConstructType;
+			WorkflowItem1100.ConstructType = (AutoMate.Constructs.v11.ConstructType)WorkflowItem1000.ConstructType;
 
 			WorkflowItem1100.AgentID = WorkflowItem1000.AgentID;
 			WorkflowItem1100.Enabled = WorkflowItem1000.Enabled;
@@ -663,7 +663,7 @@ namespace AutoMate.BPAServer.Migration.v11
 
 			CopyWorkflowItem1000ToWorkflowItem1100(WorkflowTrigger1000, WorkflowTrigger1100);
 
-			WorkflowTrigger1100.TriggerType = WorkflowTrigger1000.TriggerType;
+			WorkflowTrigger1100.TriggerType = (AutoMate.Constructs.v11.TriggerType)WorkflowTrigger1000.TriggerType;
 
 			return WorkflowTrigger1100;
 		}
@@ -899,7 +899,7 @@ namespace AutoMate.BPAServer.Migration.v11
 			CopyAutomationConstruct1000ToAutomationConstruct1100(Trigger1000, Trigger1100);
 
 			Trigger1100.AssociatedTaskID = Trigger1000.AssociatedTaskID;
-			Trigger1100.TriggerType = Trigger1000.TriggerType;
+			Trigger1100.TriggerType = (AutoMate.Constructs.v11.TriggerType)Trigger1000.TriggerType;
 			Trigger1100.TriggerAfter = Trigger1000.TriggerAfter;
 			Trigger1100.InstanceID = Trigger1000.InstanceID;
 			Trigger1100.Wait = Trigger1000.Wait;
@@ -1057,7 +1057,7 @@ namespace AutoMate.BPAServer.Migration.v11
 			Instance1100.ConstructID = Instance1000.ConstructID;
 			Instance1100.ConstructName = Instance1000.ConstructName;
 			Instance1100.ConstructPath = Instance1000.ConstructPath;
-			Instance1100.ConstructType = Instance1000.ConstructType;
+			Instance1100.ConstructType = (AutoMate.Constructs.v11.ConstructType)Instance1000.ConstructType;
 			Instance1100.CurrentFunctionName = Instance1000.CurrentFunctionName;
 			Instance1100.CurrentStepDescription = Instance1000.CurrentStepDescription;
 			Instance1100.CurrentStepNumber = Instance1000.CurrentStepNumber;
@@ -1073,7 +1073,7 @@ namespace AutoMate.BPAServer.Migration.v11
 			Instance1100.TriggerID = Instance1000.TriggerID;
 			Instance1100.TriggerName = Instance1000.TriggerName;
 			Instance1100.TriggerPath = Instance1000.TriggerPath;
-			Instance1100.TriggerType = Instance1000.TriggerType;
+			Instance1100.TriggerType = (AutoMate.Constructs.v11.TriggerType)Instance1000.TriggerType;
 			Instance1100.UserID = Instance1000.UserID;
 			Instance1100.UserName = Instance1000.UserName;
 			Instance1100.UserPath = Instance1000.UserPath;

@@ -1,0 +1,8 @@
+namespace AutoMate.Constructs.v10
+{
+	public enum ConstantUsageType
+	{
+		Constant = 0,
+		SqlConnection = 1
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace AutoMate.Constructs.v10
+{
+	[Serializable]
+	public class ExecutionEventConstruct : ObjectConstruct
+	{
+		public string ConstructID { get; set; }
+		public string AgentID { get; set; }
+		public string InstanceID { get; set; }
+		public DateTime StartDateTime { get; set; }
+		public DateTime EndDateTime { get; set; }
+		public int ResultCode { get; set; }
+		public string ResultText { get; set; }
+
+		public ExecutionEventConstruct()
+		{
+			Type = ConstructType.ExecutionEvent;
+			ConstructID = string.Empty;
+			AgentID = string.Empty;
+			InstanceID = string.Empty;
+			ResultText = string.Empty;
+		}
+	}
+}

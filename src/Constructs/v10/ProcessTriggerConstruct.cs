@@ -1,0 +1,21 @@
+using System;
+
+namespace AutoMate.Constructs.v10
+{
+	[Serializable]
+	public class ProcessTriggerConstruct : TriggerConstruct
+	{
+		public int Action { get; set; }
+		public string ProcessName { get; set; }
+		public string Exclude { get; set; }
+		public bool TriggerOnce { get; set; }
+		public bool Started { get; set; }
+
+		public ProcessTriggerConstruct()
+		{
+			TriggerType = TriggerType.Process;
+			ProcessName = string.Empty;
+			Exclude = string.Empty;
+		}
+	}
+}

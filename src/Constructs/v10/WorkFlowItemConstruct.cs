@@ -1,0 +1,30 @@
+using System;
+
+namespace AutoMate.Constructs.v10
+{
+	[Serializable]
+	public class WorkFlowItemConstruct : ObjectConstruct
+	{
+		public string WorkflowID { get; set; }
+		public string ConstructID { get; set; }
+		public ConstructType ConstructType { get; set; }
+		public string AgentID { get; set; }
+		public bool Enabled { get; set; }
+		public bool UseLabel { get; set; }
+		public string Label { get; set; }
+		public int X { get; set; }
+		public int Y { get; set; }
+		public int Width { get; set; }
+		public int Height { get; set; }
+
+		public WorkFlowItemConstruct()
+		{
+			Type = ConstructType.WorkFlowItem;
+			WorkflowID = string.Empty;
+			ConstructID = string.Empty;
+			AgentID = string.Empty;
+			Label = string.Empty;
+			Enabled = true;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+
+namespace AutoMate.Constructs.v11
+{
+	[Serializable]
+	public class ConstructCollection : ArrayList
+	{
+	}
+}

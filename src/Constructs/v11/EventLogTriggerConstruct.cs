@@ -1,0 +1,24 @@
+using System;
+
+namespace AutoMate.Constructs.v11
+{
+	[Serializable]
+	public class EventLogTriggerConstruct : TriggerConstruct
+	{
+		public string LogType { get; set; }
+		public string EventSource { get; set; }
+		public string EventType { get; set; }
+		public string EventCategory { get; set; }
+		public string EventDescription { get; set; }
+
+		public EventLogTriggerConstruct()
+		{
+			TriggerType = TriggerType.EventLog;
+			LogType = string.Empty;
+			EventSource = string.Empty;
+			EventType = string.Empty;
+			EventCategory = string.Empty;
+			EventDescription = string.Empty;
+		}
+	}
+}

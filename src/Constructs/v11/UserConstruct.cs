@@ -1,0 +1,29 @@
+using System;
+
+namespace AutoMate.Constructs.v11
+{
+	[Serializable]
+	public class UserConstruct : AutomationConstruct
+	{
+		public string Username { get; set; }
+		public string CipherPassword { get; set; }
+		public string Password { get; set; }
+		public int Role { get; set; }
+		public string WorkflowFolderID { get; set; }
+		public string TaskFolderID { get; set; }
+		public string ConditionFolderID { get; set; }
+		public string ProcessFolderID { get; set; }
+
+		public UserConstruct()
+		{
+			Type = ConstructType.User;
+			Username = string.Empty;
+			CipherPassword = string.Empty;
+			Password = string.Empty;
+			WorkflowFolderID = string.Empty;
+			TaskFolderID = string.Empty;
+			ConditionFolderID = string.Empty;
+			ProcessFolderID = string.Empty;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace AutoMate.Constructs.v7
+{
+	[Serializable]
+	public class AgentConstruct : AutomationConstruct
+	{
+		public AgentConstruct()
+		{
+			Type = ConstructType.Agent;
+		}
+	}
+}

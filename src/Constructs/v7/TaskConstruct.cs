@@ -1,0 +1,16 @@
+using System;
+
+namespace AutoMate.Constructs.v7
+{
+	[Serializable]
+	public class TaskConstruct : AutomationConstruct
+	{
+		public string AML { get; set; }
+
+		public TaskConstruct()
+		{
+			Type = ConstructType.Task;
+			AML = string.Empty;
+		}
+	}
+}

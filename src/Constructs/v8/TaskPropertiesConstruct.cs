@@ -1,0 +1,13 @@
+using System;
+
+namespace AutoMate.Constructs.v8
+{
+	[Serializable]
+	public class TaskPropertiesConstruct : AutomationConstruct
+	{
+		public TaskPropertiesConstruct()
+		{
+			Type = ConstructType.TaskProperties;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace AutoMate.Constructs.v9
+{
+	[Serializable]
+	public class ServerPropertiesConstruct : AutomationConstruct
+	{
+		public ServerPropertiesConstruct()
+		{
+			Type = ConstructType.ServerProperties;
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace AutoMate.Constructs.v9
+{
+	[Serializable]
+	public class TriggerConstruct : AutomationConstruct
+	{
+		public int TriggerType { get; set; }
+
+		public TriggerConstruct()
+		{
+			Type = ConstructType.Condition;
+		}
+	}
+}

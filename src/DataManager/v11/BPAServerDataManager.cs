@@ -1,0 +1,186 @@
+using System.Collections.Generic;
+using System.Data.Common;
+
+using AutoMate.Constructs.v11;
+using AutoMate.Utilities.Database;
+
+namespace AutoMate.BPAServer.DataManager.v11
+{
+	public class BPAServerDataManager : IBPAServerDataManager
+	{
+		private ServerType m_ServerType;
+		private ConstructTable m_Constructs;
+
+		public BPAServerDataManager(ServerType theServerType)
+		{
+			m_ServerType = theServerType;
+		}
+
+		public static DbConnection GetConnectionByType(DataStoreType theDataStoreType, string ConnectionString)
+		{
+			return DatabaseManager.CreateConnection(theDataStoreType, ConnectionString);
+		}
+
+		public void LoadOleDbDataAdapter(string ConnectionString)
+		{
+			LoadDataAdapter(DataStoreType.OleDb, ConnectionString);
+		}
+
+		public void LoadSQLDataAdapter(string ConnectionString)
+		{
+			LoadDataAdapter(DataStoreType.SqlServer, ConnectionString);
+		}
+
+		public void LoadMySQLDataAdapter(string ConnectionString)
+		{
+			LoadDataAdapter(DataStoreType.MySql, ConnectionString);
+		}
+
+		public void LoadODPDataAdapter(string ConnectionString)
+		{
+			LoadDataAdapter(DataStoreType.Odp, ConnectionString);
+		}
+
+		private void LoadDataAdapter(DataStoreType theDataStoreType, string ConnectionString)
+		{
+			m_Constructs = new ConstructTable(GetConnectionByType(theDataStoreType, ConnectionString), typeof(ObjectConstruct).Namespace);
+		}
+
+		public void Flush()
+		{
+			m_Constructs.Close();
+		}
+
+		public AutomationConstruct GetRecord(string ID)
+		{
+			return m_Constructs.SelectOne("ID", ID) as AutomationConstruct;
+		}
+
+		public AutomationConstruct GetRecord(string ID, ConstructType Type)
+		{
+			return m_Constructs.SelectOne("ID", ID, "Type", (int)Type) as AutomationConstruct;
+		}
+
+		public ConstructCollection GetAllConstructs(ConstructType Type)
+		{
+			return ToCollection(m_Constructs.Select("Type", (int)Type));
+		}
+
+		public ConstructCollection GetConstructsByParentID(ConstructType Type, string ParentID)
+		{
+			return ToCollection(m_Constructs.Select("Type", (int)Type, "ParentID", ParentID));
+		}
+
+		public ConstructCollection GetConstructsWithWhereClause(ConstructType Type, string WhereClause)
+		{
+			return ToCollection(m_Constructs.SelectWhere(WhereClause, "Type", (int)Type));
+		}
+
+		public ConstructCollection GetAllWorkflows(bool IncludeItems)
+		{
+			return GetAllConstructs(ConstructType.Workflow);
+		}
+
+		public ConstructCollection GetAllItemPermissions()
+		{
+			return GetAllConstructs(ConstructType.ItemPermissions);
+		}
+
+		public ConstructCollection GetAllSystemPermissions()
+		{
+			return GetAllConstructs(ConstructType.SystemPermissions);
+		}
+
+		public ConstructCollection GetAllApiPermissions()
+		{
+			return GetAllConstructs(ConstructType.ApiPermissions);
+		}
+
+		public ConstructCollection GetAllCredentialConstructs()
+		{
+			return GetAllConstructs(ConstructType.Credential);
+		}
+
+		public ConstructCollection GetAllVaultConnectionConstructs()
+		{
+			return GetAllConstructs(ConstructType.VaultConnection);
+		}
+
+		public ServerPropertiesConstruct GetServerProperties(string ID)
+		{
+			return (ServerPropertiesConstruct)m_Constructs.SelectOne("ID", ID, "Type", (int)ConstructType.ServerProperties);
+		}
+
+		public List<ItemPermissionsConstruct> GetAllItemPermissionsForItem(string ConstructID)
+		{
+			return m_Constructs.Select("Type", (int)ConstructType.ItemPermissions, "ConstructID", ConstructID).ConvertAll(x => (ItemPermissionsConstruct)x);
+		}
+
+		public List<ExclusionPeriod> GetAllItemExclusionsForItem(string ConstructID, ConstructType SourceType)
+		{
+			List<ExclusionPeriod> Exclusions = m_Constructs.Select("Type", (int)ConstructType.ExclusionPeriod, "ConstructID LIKE", ConstructID).ConvertAll(x => (ExclusionPeriod)x);
+			if (SourceType != ConstructType.Undefined)
+				Exclusions.RemoveAll(x => x.SourceType != SourceType);
+			return Exclusions;
+		}
+
+		public List<SnapshotInfoConstruct> GetConstructSnapshotInfos(string ConstructID, string UserID)
+		{
+			return m_Constructs.Select("Type", (int)ConstructType.Snapshot, "ConstructID", ConstructID).ConvertAll(x => new SnapshotInfoConstruct((SnapshotConstruct)x));
+		}
+
+		public SnapshotConstruct GetSnapshot(string SnapshotID)
+		{
+			return (SnapshotConstruct)m_Constructs.SelectOne("ID", SnapshotID, "Type", (int)ConstructType.Snapshot);
+		}
+
+		public void FromRecycleBinToRevision(string SnapshotID)
+		{
+			SnapshotConstruct Snapshot = GetSnapshot(SnapshotID);
+			Snapshot.RecycleBin = false;
+			m_Constructs.Update(Snapshot);
+		}
+
+		public string GetSteps(string TaskID)
+		{
+			TaskConstruct Task = (TaskConstruct)GetRecord(TaskID, ConstructType.Task);
+			return Task == null ? string.Empty : Task.AML;
+		}
+
+		public void SetSteps(string TaskID, string AML)
+		{
+			TaskConstruct Task = (TaskConstruct)GetRecord(TaskID, ConstructType.Task);
+			Task.AML = AML;
+			m_Constructs.Update(Task);
+		}
+
+		public void CreateRecord(ObjectConstruct Construct)
+		{
+			m_Constructs.Insert(Construct);
+		}
+
+		public void CreateRecord(ObjectConstruct Construct, int Version)
+		{
+			((AutomationConstruct)Construct).Version = Version;
+			m_Constructs.Insert(Construct);
+		}
+
+		public void UpdateRecord(ObjectConstruct Construct, string UserID)
+		{
+			if (m_Constructs.Update(Construct) == 0)
+				m_Constructs.Insert(Construct);
+		}
+
+		public void DeleteRecord(string ID, ConstructType Type, string UserID, bool Permanently)
+		{
+			m_Constructs.Delete(ID);
+		}
+
+		private static ConstructCollection ToCollection(List<object> Constructs)
+		{
+			ConstructCollection Collection = new ConstructCollection();
+			Collection.AddRange(Constructs);
+			return Collection;
+		}
+	}
+}
