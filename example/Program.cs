@@ -14,7 +14,9 @@ namespace AutoMate.BPAServer.Migration.v11.Example
 			"usage:\n" +
 			"  export <type> <connection> <user-id> <construct-id> <file>\n" +
 			"  import <type> <connection> <user-id> <file> <folder-id>\n" +
-			"<type> is a DataStoreType: SqlServer, MySql, Odp, OleDb";
+			"  migrate <version> <source-type> <source-connection> <dest-type> <dest-connection>\n" +
+			"  test <type> <connection>\n" +
+			"<type> is a DataStoreType: SqlServer, MySql, Odp, OleDb (VistaDB for a v7 source); <version> is 7 to 11";
 
 		public static int Main(string[] Args)
 		{
@@ -22,6 +24,10 @@ namespace AutoMate.BPAServer.Migration.v11.Example
 				return Export(OpenDataStore(Args[1], Args[2]), Args[3], Args[4], Args[5]);
 			if (Args.Length == 6 && Args[0] == "import")
 				return Import(OpenDataStore(Args[1], Args[2]), Args[3], Args[4], Args[5]);
+			if (Args.Length == 6 && Args[0] == "migrate")
+				return Migrate(int.Parse(Args[1]), ParseType(Args[2]), Args[3], ParseType(Args[4]), Args[5]);
+			if (Args.Length == 3 && Args[0] == "test")
+				return MigrationManager.TestDataStoreConnection(ParseType(Args[1]), Args[2], true) ? 0 : 2;
 
 			Console.Error.WriteLine(Usage);
 			return 1;
@@ -108,6 +114,43 @@ namespace AutoMate.BPAServer.Migration.v11.Example
 			if (Response.SanitizedTasks != string.Empty)
 				Console.WriteLine("  credentials removed from: {0}", Response.SanitizedTasks);
 			return Response.ResponseResult ? 0 : 2;
+		}
+
+		private static int Migrate(int Version, DataStoreType SourceType, string SourceConnection, DataStoreType DestinationType, string DestinationConnection)
+		{
+			bool CouldConnect = false;
+			bool TablesExist = false;
+			MigrationManager.QueryDoTablesExist(DestinationType, DestinationConnection, ref CouldConnect, ref TablesExist);
+			if (!CouldConnect)
+			{
+				Console.Error.WriteLine("Cannot connect to the destination datastore.");
+				return 2;
+			}
+			if (!TablesExist)
+				MigrationManager.CreateDatabaseTables(DestinationType, DestinationConnection);
+
+			MigrationManager Migration = new MigrationManager();
+			Migration.OnConstructUpgraded += (Label, Current, Maximum) => Console.WriteLine("Upgraded {0}: {1}/{2}", Label, Current, Maximum);
+			Migration.OnConstructMigrated += (Label, Current, Maximum) => Console.WriteLine("Migrated {0}: {1}/{2}", Label, Current, Maximum);
+			switch (Version)
+			{
+				case 7:
+					Migration.MigrateFromSourceDatastore7ToDestinationDatastore11(SourceType, SourceConnection, DestinationType, DestinationConnection);
+					break;
+				case 8:
+					Migration.MigrateFromSourceDatastore8ToDestinationDatastore11(SourceType, SourceConnection, DestinationType, DestinationConnection);
+					break;
+				case 9:
+					Migration.MigrateFromSourceDatastore9ToDestinationDatastore11(SourceType, SourceConnection, DestinationType, DestinationConnection);
+					break;
+				case 10:
+					Migration.MigrateFromSourceDatastore10ToDestinationDatastore11(SourceType, SourceConnection, DestinationType, DestinationConnection);
+					break;
+				default:
+					Migration.MigrateFromSourceDatastore11ToDestinationDatastore11(SourceType, SourceConnection, DestinationType, DestinationConnection);
+					break;
+			}
+			return 0;
 		}
 	}
 }

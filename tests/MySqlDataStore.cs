@@ -31,6 +31,18 @@ namespace AutoMate.BPAServer.Migration.v11.Tests
 			return Construct;
 		}
 
+		// Writes constructs of an older version as its datastore holds them.
+		public void Seed(int SchemaVersion, params object[] Constructs)
+		{
+			using (MySqlConnection Connection = new MySqlConnection(ConnectionString))
+			{
+				Connection.Open();
+				new MySqlCommand("UPDATE bpasystem SET SchemaVersion = " + SchemaVersion, Connection).ExecuteNonQuery();
+				foreach (object Construct in Constructs)
+					new ConstructTable(Connection, Construct.GetType().Namespace).Insert(Construct);
+			}
+		}
+
 		public int Count()
 		{
 			using (MySqlConnection Connection = new MySqlConnection(ConnectionString))

@@ -6,12 +6,11 @@ using AutoMate.Utilities.Database;
 
 namespace AutoMate.BPAServer.DataManager.v11
 {
-	public class BPAServerDataManager : IBPAServerDataManager
+	public class BPAServerDataManager : ConstructDataManager<ConstructCollection>, IBPAServerDataManager
 	{
 		private ServerType m_ServerType;
-		private ConstructTable m_Constructs;
 
-		public BPAServerDataManager(ServerType theServerType)
+		public BPAServerDataManager(ServerType theServerType) : base(typeof(ObjectConstruct).Namespace)
 		{
 			m_ServerType = theServerType;
 		}
@@ -19,36 +18,6 @@ namespace AutoMate.BPAServer.DataManager.v11
 		public static DbConnection GetConnectionByType(DataStoreType theDataStoreType, string ConnectionString)
 		{
 			return DatabaseManager.CreateConnection(theDataStoreType, ConnectionString);
-		}
-
-		public void LoadOleDbDataAdapter(string ConnectionString)
-		{
-			LoadDataAdapter(DataStoreType.OleDb, ConnectionString);
-		}
-
-		public void LoadSQLDataAdapter(string ConnectionString)
-		{
-			LoadDataAdapter(DataStoreType.SqlServer, ConnectionString);
-		}
-
-		public void LoadMySQLDataAdapter(string ConnectionString)
-		{
-			LoadDataAdapter(DataStoreType.MySql, ConnectionString);
-		}
-
-		public void LoadODPDataAdapter(string ConnectionString)
-		{
-			LoadDataAdapter(DataStoreType.Odp, ConnectionString);
-		}
-
-		private void LoadDataAdapter(DataStoreType theDataStoreType, string ConnectionString)
-		{
-			m_Constructs = new ConstructTable(GetConnectionByType(theDataStoreType, ConnectionString), typeof(ObjectConstruct).Namespace);
-		}
-
-		public void Flush()
-		{
-			m_Constructs.Close();
 		}
 
 		public AutomationConstruct GetRecord(string ID)
@@ -63,17 +32,17 @@ namespace AutoMate.BPAServer.DataManager.v11
 
 		public ConstructCollection GetAllConstructs(ConstructType Type)
 		{
-			return ToCollection(m_Constructs.Select("Type", (int)Type));
+			return SelectByType((int)Type);
 		}
 
 		public ConstructCollection GetConstructsByParentID(ConstructType Type, string ParentID)
 		{
-			return ToCollection(m_Constructs.Select("Type", (int)Type, "ParentID", ParentID));
+			return Collect(m_Constructs.Select("Type", (int)Type, "ParentID", ParentID));
 		}
 
 		public ConstructCollection GetConstructsWithWhereClause(ConstructType Type, string WhereClause)
 		{
-			return ToCollection(m_Constructs.SelectWhere(WhereClause, "Type", (int)Type));
+			return SelectByType((int)Type, WhereClause);
 		}
 
 		public ConstructCollection GetAllWorkflows(bool IncludeItems)
@@ -174,13 +143,6 @@ namespace AutoMate.BPAServer.DataManager.v11
 		public void DeleteRecord(string ID, ConstructType Type, string UserID, bool Permanently)
 		{
 			m_Constructs.Delete(ID);
-		}
-
-		private static ConstructCollection ToCollection(List<object> Constructs)
-		{
-			ConstructCollection Collection = new ConstructCollection();
-			Collection.AddRange(Constructs);
-			return Collection;
 		}
 	}
 }

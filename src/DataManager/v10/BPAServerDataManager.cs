@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+
+using AutoMate.Constructs.v10;
+using AutoMate.Utilities.Database;
+
+namespace AutoMate.BPAServer.DataManager.v10
+{
+	public class BPAServerDataManager : ConstructDataManager<ConstructCollection>
+	{
+		private ServerType m_ServerType;
+
+		public BPAServerDataManager(ServerType theServerType) : base(typeof(ObjectConstruct).Namespace)
+		{
+			m_ServerType = theServerType;
+		}
+
+		public ConstructCollection GetAllConstructs(ConstructType Type)
+		{
+			return SelectByType((int)Type);
+		}
+
+		public ConstructCollection GetConstructsWithWhereClause(ConstructType Type, string WhereClause)
+		{
+			return SelectByType((int)Type, WhereClause);
+		}
+
+		public ConstructCollection GetAllItemPermissions()
+		{
+			return GetAllConstructs(ConstructType.ItemPermissions);
+		}
+
+		public ConstructCollection GetAllSystemPermissions()
+		{
+			return GetAllConstructs(ConstructType.SystemPermissions);
+		}
+
+		public ServerPropertiesConstruct GetServerProperties(string ID)
+		{
+			return (ServerPropertiesConstruct)m_Constructs.SelectOne("ID", ID, "Type", (int)ConstructType.ServerProperties);
+		}
+
+		public ConstructCollection GetAllItemExclusionsForItem(string ConstructID, ConstructType SourceType)
+		{
+			List<object> Exclusions = m_Constructs.Select("Type", (int)ConstructType.ExclusionPeriod, "ConstructID LIKE", ConstructID);
+			if (SourceType != ConstructType.Undefined)
+				Exclusions.RemoveAll(x => ((ExclusionPeriod)x).SourceType != SourceType);
+			return Collect(Exclusions);
+		}
+
+		public ConstructCollection GetAllWorkflows()
+		{
+			return GetAllConstructs(ConstructType.Workflow);
+		}
+
+		public ConstructCollection GetAllApiPermissions()
+		{
+			return GetAllConstructs(ConstructType.ApiPermissions);
+		}
+	}
+}

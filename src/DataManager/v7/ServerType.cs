@@ -1,0 +1,8 @@
+namespace AutoMate.BPAServer.DataManager.v7
+{
+	public enum ServerType
+	{
+		Hub,
+		Spoke
+	}
+}

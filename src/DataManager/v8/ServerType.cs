@@ -1,0 +1,8 @@
+namespace AutoMate.BPAServer.DataManager.v8
+{
+	public enum ServerType
+	{
+		Hub,
+		Spoke
+	}
+}

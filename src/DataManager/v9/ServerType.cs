@@ -1,0 +1,8 @@
+namespace AutoMate.BPAServer.DataManager.v9
+{
+	public enum ServerType
+	{
+		Hub,
+		Spoke
+	}
+}
