@@ -6,7 +6,7 @@ using AutoMate.Utilities.Database;
 
 namespace AutoMate.BPAServer.DataManager.v11
 {
-	public class BPAServerDataManager : ConstructDataManager<ConstructCollection>, IBPAServerDataManager
+	public class BPAServerDataManager : ConstructDataManager<ConstructCollection, ConstructType>, IBPAServerDataManager
 	{
 		private ServerType m_ServerType;
 
@@ -30,34 +30,14 @@ namespace AutoMate.BPAServer.DataManager.v11
 			return m_Constructs.SelectOne("ID", ID, "Type", (int)Type) as AutomationConstruct;
 		}
 
-		public ConstructCollection GetAllConstructs(ConstructType Type)
-		{
-			return SelectByType((int)Type);
-		}
-
 		public ConstructCollection GetConstructsByParentID(ConstructType Type, string ParentID)
 		{
 			return Collect(m_Constructs.Select("Type", (int)Type, "ParentID", ParentID));
 		}
 
-		public ConstructCollection GetConstructsWithWhereClause(ConstructType Type, string WhereClause)
-		{
-			return SelectByType((int)Type, WhereClause);
-		}
-
 		public ConstructCollection GetAllWorkflows(bool IncludeItems)
 		{
 			return GetAllConstructs(ConstructType.Workflow);
-		}
-
-		public ConstructCollection GetAllItemPermissions()
-		{
-			return GetAllConstructs(ConstructType.ItemPermissions);
-		}
-
-		public ConstructCollection GetAllSystemPermissions()
-		{
-			return GetAllConstructs(ConstructType.SystemPermissions);
 		}
 
 		public ConstructCollection GetAllApiPermissions()

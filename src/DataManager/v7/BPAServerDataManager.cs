@@ -3,7 +3,7 @@ using AutoMate.Utilities.Database;
 
 namespace AutoMate.BPAServer.DataManager.v7
 {
-	public class BPAServerDataManager : ConstructDataManager<ConstructCollection>
+	public class BPAServerDataManager : ConstructDataManager<ConstructCollection, ConstructType>
 	{
 		private ServerType m_ServerType;
 
@@ -28,26 +28,6 @@ namespace AutoMate.BPAServer.DataManager.v7
 			BPASystemConstruct SystemConstruct = new BPASystemConstruct();
 			SystemConstruct.SchemaVersion = m_Constructs.GetSchemaVersion();
 			return SystemConstruct;
-		}
-
-		public ConstructCollection GetAllConstructs(ConstructType Type)
-		{
-			return SelectByType((int)Type);
-		}
-
-		public ConstructCollection GetConstructsWithWhereClause(ConstructType Type, string WhereClause)
-		{
-			return SelectByType((int)Type, WhereClause);
-		}
-
-		public ConstructCollection GetAllItemPermissions()
-		{
-			return GetAllConstructs(ConstructType.ItemPermissions);
-		}
-
-		public ConstructCollection GetAllSystemPermissions()
-		{
-			return GetAllConstructs(ConstructType.SystemPermissions);
 		}
 
 		public string GetSteps(string TaskID)

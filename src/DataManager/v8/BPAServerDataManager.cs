@@ -3,33 +3,13 @@ using AutoMate.Utilities.Database;
 
 namespace AutoMate.BPAServer.DataManager.v8
 {
-	public class BPAServerDataManager : ConstructDataManager<ConstructCollection>
+	public class BPAServerDataManager : ConstructDataManager<ConstructCollection, ConstructType>
 	{
 		private ServerType m_ServerType;
 
 		public BPAServerDataManager(ServerType theServerType) : base(typeof(ObjectConstruct).Namespace)
 		{
 			m_ServerType = theServerType;
-		}
-
-		public ConstructCollection GetAllConstructs(ConstructType Type)
-		{
-			return SelectByType((int)Type);
-		}
-
-		public ConstructCollection GetConstructsWithWhereClause(ConstructType Type, string WhereClause)
-		{
-			return SelectByType((int)Type, WhereClause);
-		}
-
-		public ConstructCollection GetAllItemPermissions()
-		{
-			return GetAllConstructs(ConstructType.ItemPermissions);
-		}
-
-		public ConstructCollection GetAllSystemPermissions()
-		{
-			return GetAllConstructs(ConstructType.SystemPermissions);
 		}
 
 		public ServerPropertiesConstruct GetServerProperties(string ID)

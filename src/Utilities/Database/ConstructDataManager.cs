@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -8,9 +9,10 @@ namespace AutoMate.Utilities.Database
 {
 	/// <summary>
 	/// What every version's BPAServerDataManager shares: the datastore connection, and the constructs table read
-	/// through the construct classes of that version's namespace, into that version's ConstructCollection.
+	/// through the construct classes of that version's namespace, into that version's ConstructCollection. Every
+	/// version's ConstructType gives a kind the same number.
 	/// </summary>
-	public class ConstructDataManager<TCollection> where TCollection : ArrayList, new()
+	public class ConstructDataManager<TCollection, TConstructType> where TCollection : ArrayList, new() where TConstructType : struct
 	{
 		protected ConstructTable m_Constructs;
 		private readonly string m_ConstructNamespace;
@@ -50,9 +52,24 @@ namespace AutoMate.Utilities.Database
 			m_Constructs.Close();
 		}
 
-		protected TCollection SelectByType(int Type, string WhereClause = "")
+		public TCollection GetAllConstructs(TConstructType Type)
 		{
-			return Collect(m_Constructs.SelectWhere(WhereClause, "Type", Type));
+			return GetConstructsWithWhereClause(Type, string.Empty);
+		}
+
+		public TCollection GetConstructsWithWhereClause(TConstructType Type, string WhereClause)
+		{
+			return Collect(m_Constructs.SelectWhere(WhereClause, "Type", Convert.ToInt32(Type)));
+		}
+
+		public TCollection GetAllItemPermissions()
+		{
+			return Collect(m_Constructs.Select("Type", (int)ConstructType.ItemPermissions));
+		}
+
+		public TCollection GetAllSystemPermissions()
+		{
+			return Collect(m_Constructs.Select("Type", (int)ConstructType.SystemPermissions));
 		}
 
 		protected static TCollection Collect(List<object> Constructs)
