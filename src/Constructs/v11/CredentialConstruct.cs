@@ -17,21 +17,16 @@ namespace AutoMate.Constructs.v11
 
 		public static int SanitizeText(ref string Text, List<string> AllowedNames)
 		{
-			if (string.IsNullOrEmpty(Text))
-				return 0;
-
 			int Count = 0;
-			Text = Regex.Replace(Text, "(?<![\\w:.-])(credential\\s*=\\s*)(\"|')(.*?)\\2", delegate(Match m)
+			Text = Regex.Replace(Text, "credential=\"([^\"]*)\"", delegate(Match Attribute)
 			{
-				string CredentialName = m.Groups[3].Value;
-				if (CredentialName.Length == 0)
-					return m.Value;
-				if (AllowedNames != null && (AllowedNames.Contains(CredentialName) || AllowedNames.Contains(System.Net.WebUtility.HtmlDecode(CredentialName))))
-					return m.Value;
+				string CredentialName = Attribute.Groups[1].Value;
+				if (CredentialName.Length == 0 || AllowedNames.Contains(CredentialName))
+					return Attribute.Value;
 
 				Count++;
-				return m.Groups[1].Value + m.Groups[2].Value + m.Groups[2].Value;
-			}, RegexOptions.Singleline);
+				return "credential=\"\"";
+			});
 			return Count;
 		}
 	}

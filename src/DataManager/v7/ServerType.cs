@@ -2,7 +2,6 @@ namespace AutoMate.BPAServer.DataManager.v7
 {
 	public enum ServerType
 	{
-		Hub,
-		Spoke
+		Hub
 	}
 }

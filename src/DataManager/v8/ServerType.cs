@@ -2,7 +2,6 @@ namespace AutoMate.BPAServer.DataManager.v8
 {
 	public enum ServerType
 	{
-		Hub,
-		Spoke
+		Hub
 	}
 }

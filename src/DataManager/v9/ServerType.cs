@@ -2,7 +2,6 @@ namespace AutoMate.BPAServer.DataManager.v9
 {
 	public enum ServerType
 	{
-		Hub,
-		Spoke
+		Hub
 	}
 }
