@@ -65,6 +65,7 @@ namespace AutoMate.BPAServer.Migration.v11.Tests
 			V11.ExclusionPeriod[] Excluded = Converted.Exclude.Cast<V11.ExclusionPeriod>().ToArray();
 			Assert.Equal(new[] { 2, 0 }, Excluded.Select(x => x.ScheduleType));
 			Assert.Equal(new[] { 6, 7 }, Excluded.Select(x => x.Day));
+			Assert.All(Excluded, x => Assert.Equal(Trigger.ID, x.ConstructID));
 			Assert.Equal<V11.ConstructType>(new[] { V11.ConstructType.Root, V11.ConstructType.Trigger }, Excluded.Select(x => x.SourceType).ToArray());
 			V11.ExclusionPeriod Exclusion = Assert.IsType<V11.ExclusionPeriod>(Assert.Single(Converted.ExclusionSchedules));
 			Assert.Equal(new[] { 1, 12 }, new[] { Exclusion.ScheduleType, Exclusion.Months });

@@ -32,6 +32,7 @@ namespace AutoMate.BPAServer.Migration.v11.Tests
 			using (MySqlDataStore Store = new MySqlDataStore())
 			{
 				FolderConstruct Folder = Store.Add(new FolderConstruct { Name = "Payroll" });
+				FolderConstruct Empty = Store.Add(new FolderConstruct { Name = "Empty", ParentID = Folder.ID });
 				TaskConstruct Task = Store.Add(new TaskConstruct { Name = "Compute", ParentID = Folder.ID, AML = "<AMSHOWMESSAGE />" });
 				TaskConstruct Secret = Store.Add(new TaskConstruct { Name = "Secret", ParentID = Folder.ID });
 				TriggerConstruct Condition = Store.Add(new FileTriggerConstruct { Name = "Inbox", ParentID = Folder.ID });
@@ -60,7 +61,7 @@ namespace AutoMate.BPAServer.Migration.v11.Tests
 				Assert.True(Exporter.ExportConstructs(new List<string> { Folder.ID }, Package, new UserConstruct(), 0, ref RecommendedName, ref TypeName, ref NotExported));
 
 				Assert.Equal("Payroll", RecommendedName);
-				Assert.Equal(Folder.ID, Assert.Single(Package.Folders).ID);
+				Assert.Equal(new[] { Folder.ID, Empty.ID }, Package.Folders.Select(x => x.ID));
 				Assert.Equal(Workflow.ID, Assert.Single(Package.WorkFlows).ID);
 				TaskConstruct ExportedTask = Assert.Single(Package.Tasks);
 				Assert.Equal(new[] { Task.ID, "<AMSHOWMESSAGE />" }, new[] { ExportedTask.ID, ExportedTask.AML });

@@ -51,6 +51,7 @@ namespace AutoMate.BPAServer.Migration.v11.Tests
 				Store.Add(new TaskConstruct { Name = "Report", ParentID = TasksRoot });
 				Store.Add(new TaskConstruct { Name = "Skip me", ParentID = TasksRoot, AML = "old" });
 				TaskConstruct Existing = Store.Add(new TaskConstruct { Name = "Old name", ParentID = TasksRoot, Version = 2 });
+				TaskConstruct Twin = Store.Add(new TaskConstruct { Name = "Twin", ParentID = TasksRoot, AML = "old twin" });
 				Store.Add(new TaskPropertiesConstruct { ParentID = Existing.ID });
 				Store.Add(new ItemPermissionsConstruct { ConstructID = Existing.ID });
 				Store.Add(new ExclusionPeriod { ConstructID = Existing.ID, SourceType = ConstructType.Task });
@@ -63,6 +64,7 @@ namespace AutoMate.BPAServer.Migration.v11.Tests
 				Package.Tasks.Add(new TaskConstruct { Name = "Report", AML = "new report" });
 				Package.Tasks.Add(new TaskConstruct { Name = "Skip me", AML = "new" });
 				Package.Tasks.Add(new TaskConstruct { ID = Existing.ID, Name = "New name" });
+				Package.Tasks.Add(new TaskConstruct { ID = Twin.ID, Name = "Twin", AML = "new twin" });
 				Package.Processes.Add(new ProcessConstruct { ID = Recycled.ID, Name = "Cleanup" });
 				int Before = Store.Count();
 
@@ -78,14 +80,19 @@ namespace AutoMate.BPAServer.Migration.v11.Tests
 				Conflicts["Report"].ResolutionType = ConflictResolutionType.RenameConflictingItem;
 				Conflicts["Skip me"].ResolutionType = ConflictResolutionType.DontImport;
 				Conflicts["New name"].ResolutionType = ConflictResolutionType.ReplaceConflict;
+				Conflicts["Twin"].ResolutionType = ConflictResolutionType.ReplaceAllRemainingConflicts;
 				Conflicts["Cleanup"].ResolutionType = ConflictResolutionType.ReplaceConflict;
 				ImportPackagesResponse Imported = Import(Store, Package, TasksRoot, Detected.ImportConflicts);
 
 				Assert.True(Imported.ResponseResult, Imported.ResponseErrorText);
 				List<string> TaskNames = Store.DataManager.GetConstructsByParentID(ConstructType.Task, TasksRoot).Cast<TaskConstruct>().Select(x => x.Name).ToList();
-				Assert.Equal(new[] { "New name", "Report", "Report (2)", "Skip me" }, TaskNames.OrderBy(x => x));
+				Assert.Equal(new[] { "New name", "Report", "Report (2)", "Skip me", "Twin" }, TaskNames.OrderBy(x => x));
+				Assert.Equal("new twin", Store.DataManager.GetSteps(Twin.ID));
 				Assert.Equal("new report", Store.DataManager.GetSteps(Package.Tasks[0].ID));
 				Assert.Equal(3, Store.DataManager.GetRecord(Existing.ID).Version);
+				SnapshotInfoConstruct Binned = Assert.Single(Store.DataManager.GetConstructSnapshotInfos(Existing.ID, UserID));
+				Assert.True(Binned.RecycleBin);
+				Assert.Equal("Old name", new ImportManager().ConvertXmlToPackage(Store.DataManager.GetSnapshot(Binned.ID).Snapshot).Tasks[0].Name);
 				Assert.Empty(Store.DataManager.GetConstructsByParentID(ConstructType.TaskProperties, Existing.ID));
 				Assert.Empty(Store.DataManager.GetAllItemPermissionsForItem(Existing.ID));
 				Assert.Empty(Store.DataManager.GetAllItemExclusionsForItem(Existing.ID, ConstructType.Task));

@@ -1350,7 +1350,7 @@ namespace AutoMate.BPAServer.Migration.v11
                                         break;
                                         }
                                     }
-                                if (bExited ==true)
+                                if (bExited ==true || Result != 0)
                                     AutoMate.Utilities.v11.StringManager.GuardedWriteToEventLog(EVENTLOGSOURCE, string.Format("Problem processing file: {0}.", TaskInputFiles[ii]), EventLogEntryType.Warning);
                                 }
                             catch (Exception EXC)

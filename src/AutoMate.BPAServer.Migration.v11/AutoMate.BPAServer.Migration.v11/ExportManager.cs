@@ -164,7 +164,7 @@ namespace AutoMate.BPAServer.Migration.v11
 
 		private bool ExportFolder(FolderConstruct Folder, PackageConstruct1100 thePackage, UserConstruct CurrentUser, int GenerationLevel, ref string RecommendedName, ref string TypeName, ref List<string> NamesOfObjectsNotExported)
 		{
-			bool ReturnValue = false;
+			bool ReturnValue = (Folder != null);
 			if (Folder != null)
 			{
 				bool toExport = true;
@@ -254,7 +254,7 @@ namespace AutoMate.BPAServer.Migration.v11
 
 					folderContentsTask.Wait();
 
-					ReturnValue = ExportConstructs(FolderContentsIDs, thePackage, CurrentUser, (GenerationLevel + 1), ref RecommendedName, ref TypeName, ref NamesOfObjectsNotExported);
+					ReturnValue = ExportConstructs(FolderContentsIDs, thePackage, CurrentUser, (GenerationLevel + 1), ref RecommendedName, ref TypeName, ref NamesOfObjectsNotExported) || (FolderContentsIDs.Count == 0);
 				}
 
 				if (toExport)

@@ -120,8 +120,25 @@ namespace AutoMate.BPAServer.DataManager.v11
 				m_Constructs.Insert(Construct);
 		}
 
+		// A delete that is not permanent keeps a task, workflow, process or condition in the recycle bin: a snapshot
+		// of it, as a package, that the import can find and restore.
 		public void DeleteRecord(string ID, ConstructType Type, string UserID, bool Permanently)
 		{
+			AutomationConstruct Construct = Permanently ? null : GetRecord(ID, Type);
+			PackageConstruct1100 Package = new PackageConstruct1100();
+			if (Construct is TaskConstruct)
+				Package.Tasks.Add((TaskConstruct)Construct);
+			else if (Construct is WorkFlowConstruct)
+				Package.WorkFlows.Add((WorkFlowConstruct)Construct);
+			else if (Construct is ProcessConstruct)
+				Package.Processes.Add((ProcessConstruct)Construct);
+			else if (Construct is TriggerConstruct)
+				Package.Triggers.Add((TriggerConstruct)Construct);
+			else
+				Construct = null;
+
+			if (Construct != null)
+				m_Constructs.Insert(new SnapshotConstruct { Name = Construct.Name, ConstructID = ID, RecycleBin = true, Version = Construct.Version, Snapshot = Package.SerializeToXml() });
 			m_Constructs.Delete(ID);
 		}
 	}

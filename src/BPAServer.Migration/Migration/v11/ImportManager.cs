@@ -1156,6 +1156,7 @@ namespace AutoMate.BPAServer.Migration.v11
                         case ConflictResolutionType.DontImportRemainingConflicts:
                             return true;
                         case ConflictResolutionType.ReplaceConflict:
+                        case ConflictResolutionType.ReplaceAllRemainingConflicts:
                             TaskConstruct ExistingTask = (TaskConstruct)m_DataManager.GetRecord(theImportConflict.ExistingObjectInfo.ID, ConstructType.Task);
                             if (ExistingTask != null)
                             {
@@ -1202,7 +1203,6 @@ namespace AutoMate.BPAServer.Migration.v11
                                     m_DataManager.DeleteRecord(exclusionSchedules[ii].ID, exclusionSchedules[ii].Type, UserID, false);
                             }
                             break;
-                        case ConflictResolutionType.ReplaceAllRemainingConflicts:
                         case ConflictResolutionType.RenameAllRemainingConflictingItems:
                             if (theImportConflict.ResolutionType == ConflictResolutionType.RenameAllRemainingConflictingItems)
                                 ImportingTask.Name = theImportConflict.NewName;
@@ -1312,6 +1312,7 @@ namespace AutoMate.BPAServer.Migration.v11
                         case ConflictResolutionType.DontImportRemainingConflicts:
                             return true;
                         case ConflictResolutionType.ReplaceConflict:
+                        case ConflictResolutionType.ReplaceAllRemainingConflicts:
                             TriggerConstruct ExistingTrigger = (TriggerConstruct)m_DataManager.GetRecord(theImportConflict.ExistingObjectInfo.ID, ConstructType.Trigger);
                             if (ExistingTrigger != null)
                             {
@@ -1354,7 +1355,6 @@ namespace AutoMate.BPAServer.Migration.v11
                                 }
                             }
                             break;
-                        case ConflictResolutionType.ReplaceAllRemainingConflicts:
                         case ConflictResolutionType.RenameAllRemainingConflictingItems:
                             if (theImportConflict.ResolutionType == ConflictResolutionType.RenameAllRemainingConflictingItems)
                                 ImportingTrigger.Name = theImportConflict.NewName;
@@ -1473,6 +1473,7 @@ namespace AutoMate.BPAServer.Migration.v11
                         case ConflictResolutionType.DontImportRemainingConflicts:
                             return true;
                         case ConflictResolutionType.ReplaceConflict:
+                        case ConflictResolutionType.ReplaceAllRemainingConflicts:
                             ProcessConstruct ExistingProcess = (ProcessConstruct)m_DataManager.GetRecord(theImportConflict.ExistingObjectInfo.ID, ConstructType.Process);
                             if (ExistingProcess != null)
                             {
@@ -1515,7 +1516,6 @@ namespace AutoMate.BPAServer.Migration.v11
                                 }
                             }
                             break;
-                        case ConflictResolutionType.ReplaceAllRemainingConflicts:
                         case ConflictResolutionType.RenameAllRemainingConflictingItems:
                             if (theImportConflict.ResolutionType == ConflictResolutionType.RenameAllRemainingConflictingItems)
                                 ImportingProcess.Name = theImportConflict.NewName;
@@ -1616,6 +1616,7 @@ namespace AutoMate.BPAServer.Migration.v11
                         case ConflictResolutionType.DontImportRemainingConflicts:
                             return true;
                         case ConflictResolutionType.ReplaceConflict:
+                        case ConflictResolutionType.ReplaceAllRemainingConflicts:
                             WorkFlowConstruct ExistingWorkFlow = (WorkFlowConstruct)m_DataManager.GetRecord(theImportConflict.ExistingObjectInfo.ID, ConstructType.Workflow);
                             if (ExistingWorkFlow != null)
                             {
@@ -1707,7 +1708,6 @@ namespace AutoMate.BPAServer.Migration.v11
                                 }
                             }
                             break;
-                        case ConflictResolutionType.ReplaceAllRemainingConflicts:
                         case ConflictResolutionType.RenameAllRemainingConflictingItems:
                             if (theImportConflict.ResolutionType == ConflictResolutionType.RenameAllRemainingConflictingItems)
                                 ImportingWorkflow.Name = theImportConflict.NewName;

@@ -1227,7 +1227,7 @@ namespace AutoMate.BPAServer.Migration.v11
 				if (schedule1000.GetType() == typeof(AutoMate.Constructs.v10.ExcludeSchedule))
 				{
 					schedule1100 = ConvertExcludeSchedule1000ToExclusionPeriod1100((AutoMate.Constructs.v10.ExcludeSchedule)schedule1000);
-					schedule1100.ConstructID = ScheduleTrigger1100.ID;
+					schedule1100.ConstructID = ScheduleTrigger1000.ID;
 				}
 				else if (schedule1000.GetType() == typeof(AutoMate.Constructs.v10.ExclusionPeriod))
 				{
