@@ -1,12 +1,3 @@
-using System.Xml.Schema;
-using System.Security.Cryptography;
-
-using AutoMate.Utilities;
-using AutoMate.Utilities.Database;
-
-using AutoMate.Constructs.v11;
-using AutoMate.BPAServer.DataManager.v11;
-
 namespace AutoMate.BPAServer.Migration.v11
 {
     public enum ConvertTaskResult_t

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
-using System.Xml.Serialization;
-using System.Xml.Schema;
-using System.Xml.Xsl;
 
-using AutoMate.Utilities;
 using AutoMate.Constructs.v11;
-using AutoMate.BPAServer.DataManager.v11;
 
 namespace AutoMate.BPAServer.Migration.v11
 {

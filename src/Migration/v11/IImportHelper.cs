@@ -1,10 +1,4 @@
-using System.Xml.Serialization;
-using System.Xml.Schema;
-using System.Windows.Forms;
-
-using AutoMate.Utilities;
 using AutoMate.Constructs.v11;
-using AutoMate.BPAServer.DataManager.v11;
 
 namespace AutoMate.BPAServer.Migration.v11
 {

@@ -1,5 +1,3 @@
-using System.Data.SqlClient;
-
 namespace AutoMate.BPAServer.Migration.v11
 {
     public enum Tables
