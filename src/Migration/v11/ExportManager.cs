@@ -304,7 +304,7 @@ namespace AutoMate.BPAServer.Migration.v11
 				}
 
 				Task processTaskFlow = null;
-				Task processTaskPeroperties = null;
+				Task processTaskProperties = null;
 				Task processTaskPermissions = null;
 				Task processTaskExclusions = null;
 
@@ -329,7 +329,7 @@ namespace AutoMate.BPAServer.Migration.v11
 						thePackage.Tasks.Add(theTask);
 					}
 
-					processTaskPeroperties = Task.Factory.StartNew(() =>
+					processTaskProperties = Task.Factory.StartNew(() =>
 						{
 							TaskPropertiesConstruct TaskProperties = null;
 							ConstructCollection constructCollection = m_DataManager.GetConstructsByParentID(ConstructType.TaskProperties, theTask.ID);
@@ -419,7 +419,7 @@ namespace AutoMate.BPAServer.Migration.v11
 				}
 
 				if (toExport)
-					Task.WaitAll(processTaskFlow, processTaskPeroperties, processTaskPermissions, processTaskExclusions);
+					Task.WaitAll(processTaskFlow, processTaskProperties, processTaskPermissions, processTaskExclusions);
 
 				ReturnValue = true;
 			}
@@ -815,11 +815,11 @@ namespace AutoMate.BPAServer.Migration.v11
 
 					processWfTask = Task.Factory.StartNew(() =>
 					{
-						ArrayList processStuff = new ArrayList();
-						processStuff.AddRange(Workflow.Items);
-						processStuff.AddRange(Workflow.Triggers);
+						ArrayList workflowItems = new ArrayList();
+						workflowItems.AddRange(Workflow.Items);
+						workflowItems.AddRange(Workflow.Triggers);
 
-						foreach (WorkFlowItemConstruct wfi in processStuff)
+						foreach (WorkFlowItemConstruct wfi in workflowItems)
 						{
 							WorkflowItemPropertiesConstruct wflowItemProps = null;
 							ConstructCollection constructCollection = m_DataManager.GetConstructsByParentID(ConstructType.WorkflowItemProperties, wfi.ID);

@@ -332,14 +332,14 @@ namespace AutoMate.BPAServer.Migration.v11
 
                     if (CouldConnectToDatastore)
                         {
-                        string EnjoyTheDashEnjoyTheFuckingDash = "SELECT SchemaVersion FROM bpasystem";
-                        if (theDataStoreType == AutoMate.Constructs.v11.DataStoreType.Odp) EnjoyTheDashEnjoyTheFuckingDash = "SELECT \"SchemaVersion\" FROM \"bpasystem\"";
+                        string SchemaVersionQuery = "SELECT SchemaVersion FROM bpasystem";
+                        if (theDataStoreType == AutoMate.Constructs.v11.DataStoreType.Odp) SchemaVersionQuery = "SELECT \"SchemaVersion\" FROM \"bpasystem\"";
 
                         try
                             {
                             System.Data.Common.DbCommand cmd = Connection.CreateCommand();
                             cmd.Connection = Connection;
-                            cmd.CommandText = EnjoyTheDashEnjoyTheFuckingDash;
+                            cmd.CommandText = SchemaVersionQuery;
                             var SchemaVersion = cmd.ExecuteScalar();
                             DoTablesExist = true;
                             }
@@ -1318,7 +1318,7 @@ namespace AutoMate.BPAServer.Migration.v11
                         CurrentThreadProcess.StartInfo.Arguments = TheArguments.ToString();
                         
                         int Result = -1;
-                        bool bExited = true;
+                        bool bStillRunning = true;
                         int MaximumAttempts = 5;
                         for (int jj = 0; jj < MaximumAttempts; jj++)
                             {
@@ -1327,19 +1327,19 @@ namespace AutoMate.BPAServer.Migration.v11
                                 CurrentThreadProcess.Start();
                                 while (true)
                                     {
-                                    bExited = true;
-                                    TimeSpan x1 = CurrentThreadProcess.TotalProcessorTime;
-                                    bExited = !CurrentThreadProcess.WaitForExit(1000); // 1 second
-                                    TimeSpan x2 = CurrentThreadProcess.TotalProcessorTime;
+                                    bStillRunning = true;
+                                    TimeSpan ProcessorTimeBefore = CurrentThreadProcess.TotalProcessorTime;
+                                    bStillRunning = !CurrentThreadProcess.WaitForExit(1000); // 1 second
+                                    TimeSpan ProcessorTimeAfter = CurrentThreadProcess.TotalProcessorTime;
 
-                                    if (bExited == false)
+                                    if (bStillRunning == false)
                                         {
                                         // Process is finished.
                                         Result = CurrentThreadProcess.ExitCode;
                                         jj = MaximumAttempts;
                                         break;
                                         }
-                                    else if ((x2 - x1).TotalMilliseconds > 500)
+                                    else if ((ProcessorTimeAfter - ProcessorTimeBefore).TotalMilliseconds > 500)
                                         {
                                         continue;
                                         }
@@ -1350,7 +1350,7 @@ namespace AutoMate.BPAServer.Migration.v11
                                         break;
                                         }
                                     }
-                                if (bExited ==true || Result != 0)
+                                if (bStillRunning ==true || Result != 0)
                                     AutoMate.Utilities.v11.StringManager.GuardedWriteToEventLog(EVENTLOGSOURCE, string.Format("Problem processing file: {0}.", TaskInputFiles[ii]), EventLogEntryType.Warning);
                                 }
                             catch (Exception EXC)
@@ -1563,8 +1563,8 @@ namespace AutoMate.BPAServer.Migration.v11
                     AutoMate.Constructs.v11.UserConstruct BPAUserUpgraded = v11UserConstruct;
                     if (BPAUserUpgraded.ID != "{6AD627E8-373B-4104-81B7-9670A9D2F430}")
                         {
-                        Type ContraptionReflectedProperty = new AutoMate.Constructs.v11.ItemPermissionsConstruct().GetType();
-                        System.Reflection.PropertyInfo[] ContraptionReflectedProperties = ContraptionReflectedProperty.GetProperties();
+                        Type ItemPermissionsType = new AutoMate.Constructs.v11.ItemPermissionsConstruct().GetType();
+                        System.Reflection.PropertyInfo[] ItemPermissionsProperties = ItemPermissionsType.GetProperties();
 
                         if (string.IsNullOrWhiteSpace(BPAUserUpgraded.ConditionFolderID))
                             {
@@ -1578,7 +1578,7 @@ namespace AutoMate.BPAServer.Migration.v11
                             BPAFolderItemPermission.ConstructID = v11Folder.ID;
                             BPAFolderItemPermission.GroupID = BPAUserUpgraded.ID;
 
-                            foreach (System.Reflection.PropertyInfo pi in ContraptionReflectedProperties)
+                            foreach (System.Reflection.PropertyInfo pi in ItemPermissionsProperties)
                                 {
                                 if (pi.Name.EndsWith("Permission")) pi.SetValue(BPAFolderItemPermission, true, null);
                                 }
@@ -1607,7 +1607,7 @@ namespace AutoMate.BPAServer.Migration.v11
                             BPAFolderItemPermission.ConstructID = v11Folder.ID;
                             BPAFolderItemPermission.GroupID = BPAUserUpgraded.ID;
 
-                            foreach (System.Reflection.PropertyInfo pi in ContraptionReflectedProperties)
+                            foreach (System.Reflection.PropertyInfo pi in ItemPermissionsProperties)
                                 {
                                 if (pi.Name.EndsWith("Permission")) pi.SetValue(BPAFolderItemPermission, true, null);
                                 }
@@ -1636,7 +1636,7 @@ namespace AutoMate.BPAServer.Migration.v11
                             BPAFolderItemPermission.ConstructID = v11Folder.ID;
                             BPAFolderItemPermission.GroupID = BPAUserUpgraded.ID;
 
-                            foreach (System.Reflection.PropertyInfo pi in ContraptionReflectedProperties)
+                            foreach (System.Reflection.PropertyInfo pi in ItemPermissionsProperties)
                                 {
                                 if (pi.Name.EndsWith("Permission")) pi.SetValue(BPAFolderItemPermission, true, null);
                                 }
@@ -1665,7 +1665,7 @@ namespace AutoMate.BPAServer.Migration.v11
                             BPAFolderItemPermission.ConstructID = v11Folder.ID;
                             BPAFolderItemPermission.GroupID = BPAUserUpgraded.ID;
 
-                            foreach (System.Reflection.PropertyInfo pi in ContraptionReflectedProperties)
+                            foreach (System.Reflection.PropertyInfo pi in ItemPermissionsProperties)
                                 {
                                 if (pi.Name.EndsWith("Permission")) pi.SetValue(BPAFolderItemPermission, true, null);
                                 }
