@@ -100,7 +100,7 @@ namespace AutoMate.BPAServer.Migration.v11
             {
             bool RetVal = false;
 
-            RetVal = TestDataStoreConnection((int)Enum.Parse(typeof(AutoMate.Constructs.v11.DataStoreType), CurrentDataStoreType.ToString()), CurrentConnectionString, ShowDialog);
+            RetVal = TestDataStoreConnection((int)CurrentDataStoreType, CurrentConnectionString, ShowDialog);
 
             return RetVal;
             }
@@ -444,31 +444,31 @@ namespace AutoMate.BPAServer.Migration.v11
             {
             UInt64 BitFieldOfTablesToTransfer = 0;
 
-            BitFieldOfTablesToTransfer += 1 << 8;
-            BitFieldOfTablesToTransfer += 1 << 9;
-            BitFieldOfTablesToTransfer += 1 << 7;
-            BitFieldOfTablesToTransfer += 1 << 18;
-            BitFieldOfTablesToTransfer += 1 << 15;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.AgentGroups;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.AgentProperties;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Agents;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Exclusions;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.ExecutionEvents;
 
-            BitFieldOfTablesToTransfer += 1 << 0;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Folders;
 
-            BitFieldOfTablesToTransfer += 1 << 14;
-            BitFieldOfTablesToTransfer += 1 << 12;
-            BitFieldOfTablesToTransfer += 1 << 2;
-            BitFieldOfTablesToTransfer += 1 << 13;
-            BitFieldOfTablesToTransfer += 1 << 11;
-            BitFieldOfTablesToTransfer += 1 << 1;
-            BitFieldOfTablesToTransfer += 1 << 4;
-            BitFieldOfTablesToTransfer += 1 << 6;
-            BitFieldOfTablesToTransfer += 1 << 5;
-            BitFieldOfTablesToTransfer += 1 << 16;
-            BitFieldOfTablesToTransfer += 1 << 10;
-            BitFieldOfTablesToTransfer += 1 << 3;
-            BitFieldOfTablesToTransfer += 1 << 17;
-            BitFieldOfTablesToTransfer += 1 << 19;
-            BitFieldOfTablesToTransfer += 1 << 20;
-            BitFieldOfTablesToTransfer += 1 << 21;
-            BitFieldOfTablesToTransfer += 1 << 22;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.GeneralEvents;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.ItemPermissions;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Processes;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.SystemPermissions;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.TaskProperties;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Tasks;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Triggers;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.UserGroups;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Users;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.WorkflowItemProperties;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.WorkflowProperties;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Workflows;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.ServerProperties;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.ApiPermissions;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Instances;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.Credentials;
+            BitFieldOfTablesToTransfer += (UInt64)Tables.VaultConnections;
 
             return BitFieldOfTablesToTransfer;
             }
@@ -546,14 +546,14 @@ namespace AutoMate.BPAServer.Migration.v11
                 AutoMate.Constructs.v7.ConstructCollection v7Constructs = null;
 
                 SystemFolders = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 0)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Folders) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.Folder);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemFolders as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemTasks = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 1)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Tasks) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.Task);
 
@@ -566,94 +566,94 @@ namespace AutoMate.BPAServer.Migration.v11
                     }
 
                 SystemProcesses = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 2)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Processes) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.Process);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemProcesses as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemWorkflows = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 3)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Workflows) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.Workflow);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemWorkflows as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemTriggers = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 4)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Triggers) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.Condition);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemTriggers as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemUsers = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 5)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Users) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.User);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemUsers as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemUserGroups = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 6)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.UserGroups) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.UserGroup);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemUserGroups as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemAgents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 7)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Agents) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.Agent);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemAgents as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemAgentGroups = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 8)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentGroups) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.AgentGroup);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemAgentGroups as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemAgentProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 9)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentProperties) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.ProcessProperties);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemAgentProperties as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemWorkflowProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 10)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowProperties) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.WorkflowProperties);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemWorkflowProperties as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemTaskProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 11)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.TaskProperties) != 0)
                     {
                     v7Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v7.ConstructType.TaskProperties);
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemTaskProperties as ArrayList).Add(v7Constructs[i]);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 12)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ItemPermissions) != 0)
                     {
                     SystemItemPermissions = DataManager.GetAllItemPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 13)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.SystemPermissions) != 0)
                     {
                     SystemSystemPermissions = DataManager.GetAllSystemPermissions();
                     }
 
                 SystemGeneralEvents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 14)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.GeneralEvents) != 0)
                     {
                     v7Constructs = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v7.ConstructType.GeneralEvent, "");
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemGeneralEvents as ArrayList).Add(v7Constructs[i]);
                     }
 
                 SystemExecutionEvents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 15)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ExecutionEvents) != 0)
                     {
                     v7Constructs = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v7.ConstructType.ExecutionEvent, "");
                     for (int i = 0; i < v7Constructs.Count; i++) (SystemExecutionEvents as ArrayList).Add(v7Constructs[i]);
@@ -691,14 +691,14 @@ namespace AutoMate.BPAServer.Migration.v11
                 AutoMate.Constructs.v8.ConstructCollection v8Constructs = null;
 
                 SystemFolders = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 0)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Folders) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.Folder);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemFolders as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemTasks = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 1)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Tasks) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.Task);
 
@@ -710,107 +710,107 @@ namespace AutoMate.BPAServer.Migration.v11
                     }
 
                 SystemProcesses = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 2)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Processes) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.Process);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemProcesses as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemWorkflows = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 3)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Workflows) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.Workflow);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemWorkflows as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemTriggers = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 4)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Triggers) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.Condition);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemTriggers as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemUsers = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 5)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Users) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.User);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemUsers as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemUserGroups = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 6)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.UserGroups) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.UserGroup);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemUserGroups as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemAgents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 7)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Agents) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.Agent);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemAgents as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemAgentGroups = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 8)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentGroups) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.AgentGroup);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemAgentGroups as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemAgentProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 9)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentProperties) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.ProcessProperties);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemAgentProperties as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemWorkflowProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 10)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowProperties) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.WorkflowProperties);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemWorkflowProperties as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemWorkflowItemProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 16)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowItemProperties) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.WorkflowItemProperties);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemWorkflowItemProperties as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemTaskProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 11)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.TaskProperties) != 0)
                     {
                     v8Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v8.ConstructType.TaskProperties);
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemTaskProperties as ArrayList).Add(v8Constructs[i]);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 12)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ItemPermissions) != 0)
                     {
                     SystemItemPermissions = DataManager.GetAllItemPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 13)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.SystemPermissions) != 0)
                     {
                     SystemSystemPermissions = DataManager.GetAllSystemPermissions();
                     }
 
                 SystemGeneralEvents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 14)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.GeneralEvents) != 0)
                     {
                     v8Constructs = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v8.ConstructType.GeneralEvent, "");
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemGeneralEvents as ArrayList).Add(v8Constructs[i]);
                     }
 
                 SystemExecutionEvents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 15)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ExecutionEvents) != 0)
                     {
                     v8Constructs = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v8.ConstructType.ExecutionEvent, "");
                     for (int i = 0; i < v8Constructs.Count; i++) (SystemExecutionEvents as ArrayList).Add(v8Constructs[i]);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 17)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ServerProperties) != 0)
                     {
                     SystemServerProperties = DataManager.GetServerProperties("{F910794D-0969-409d-9096-BB9A5BF3D5FE}");
                     }
@@ -842,14 +842,14 @@ namespace AutoMate.BPAServer.Migration.v11
                 AutoMate.Constructs.v9.ConstructCollection v9Constructs = null;
 
                 SystemFolders = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 0)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Folders) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.Folder);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemFolders as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemTasks = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 1)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Tasks) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.Task);
 
@@ -861,112 +861,112 @@ namespace AutoMate.BPAServer.Migration.v11
                     }
 
                 SystemProcesses = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 2)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Processes) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.Process);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemProcesses as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemWorkflows = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 3)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Workflows) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.Workflow);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemWorkflows as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemTriggers = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 4)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Triggers) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.Condition);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemTriggers as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemUsers = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 5)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Users) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.User);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemUsers as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemUserGroups = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 6)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.UserGroups) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.UserGroup);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemUserGroups as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemAgents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 7)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Agents) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.Agent);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemAgents as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemAgentGroups = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 8)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentGroups) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.AgentGroup);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemAgentGroups as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemAgentProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 9)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentProperties) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.ProcessProperties);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemAgentProperties as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemWorkflowProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 10)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowProperties) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.WorkflowProperties);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemWorkflowProperties as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemWorkflowItemProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 16)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowItemProperties) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.WorkflowItemProperties);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemWorkflowItemProperties as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemTaskProperties = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 11)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.TaskProperties) != 0)
                     {
                     v9Constructs = DataManager.GetAllConstructs(AutoMate.Constructs.v9.ConstructType.TaskProperties);
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemTaskProperties as ArrayList).Add(v9Constructs[i]);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 12)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ItemPermissions) != 0)
                     {
                     SystemItemPermissions = DataManager.GetAllItemPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 13)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.SystemPermissions) != 0)
                     {
                     SystemSystemPermissions = DataManager.GetAllSystemPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 18)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Exclusions) != 0)
                     {
                     SystemExclusionPeriods = DataManager.GetAllItemExclusionsForItem("%", AutoMate.Constructs.v9.ConstructType.Undefined);
                     }
 
                 SystemGeneralEvents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 14)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.GeneralEvents) != 0)
                     {
                     v9Constructs = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v9.ConstructType.GeneralEvent, "");
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemGeneralEvents as ArrayList).Add(v9Constructs[i]);
                     }
 
                 SystemExecutionEvents = new ArrayList();
-                if ((BitFieldOfTablesToTransfer & (1 << 15)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ExecutionEvents) != 0)
                     {
                     v9Constructs = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v9.ConstructType.ExecutionEvent, "");
                     for (int i = 0; i < v9Constructs.Count; i++) (SystemExecutionEvents as ArrayList).Add(v9Constructs[i]);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 17)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ServerProperties) != 0)
                     {
                     SystemServerProperties = DataManager.GetServerProperties("{F910794D-0969-409d-9096-BB9A5BF3D5FE}");
                     }
@@ -994,107 +994,107 @@ namespace AutoMate.BPAServer.Migration.v11
                         break;
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 0)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Folders) != 0)
                     {
                     SystemFolders = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.Folder);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 1)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Tasks) != 0)
                     {
                     SystemTasks = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.Task);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 2)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Processes) != 0)
                     {
                     SystemProcesses = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.Process);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 3)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Workflows) != 0)
                     {
                     SystemWorkflows = DataManager.GetAllWorkflows();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 4)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Triggers) != 0)
                     {
                     SystemTriggers = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.Trigger);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 5)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Users) != 0)
                     {
                     SystemUsers = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.User);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 6)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.UserGroups) != 0)
                     {
                     SystemUserGroups = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.UserGroup);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 7)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Agents) != 0)
                     {
                     SystemAgents = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.Agent);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 8)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentGroups) != 0)
                     {
                     SystemAgentGroups = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.AgentGroup);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 9)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentProperties) != 0)
                     {
                     SystemAgentProperties = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.ProcessProperties);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 10)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowProperties) != 0)
                     {
                     SystemWorkflowProperties = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.WorkflowProperties);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 16)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowItemProperties) != 0)
                     {
                     SystemWorkflowItemProperties = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.WorkflowItemProperties);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 11)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.TaskProperties) != 0)
                     {
                     SystemTaskProperties = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.TaskProperties);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 12)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ItemPermissions) != 0)
                     {
                     SystemItemPermissions = DataManager.GetAllItemPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 13)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.SystemPermissions) != 0)
                     {
                     SystemSystemPermissions = DataManager.GetAllSystemPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 18)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Exclusions) != 0)
                     {
                     SystemExclusionPeriods = DataManager.GetAllItemExclusionsForItem("%", AutoMate.Constructs.v10.ConstructType.Undefined);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 14)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.GeneralEvents) != 0)
                     {
                     SystemGeneralEvents = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v10.ConstructType.GeneralEvent, "");
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 15)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ExecutionEvents) != 0)
                     {
                     SystemExecutionEvents = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v10.ConstructType.ExecutionEvent, "");
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 17)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ServerProperties) != 0)
                     {
                     SystemServerProperties = DataManager.GetServerProperties("{F910794D-0969-409d-9096-BB9A5BF3D5FE}");
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 19)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ApiPermissions) != 0)
                     {
                     SystemApiPermission = DataManager.GetAllApiPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 20)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Instances) != 0)
                     {
                     SystemInstances = DataManager.GetAllConstructs(AutoMate.Constructs.v10.ConstructType.Instance);
                     }
@@ -1122,117 +1122,117 @@ namespace AutoMate.BPAServer.Migration.v11
                         break;
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 0)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Folders) != 0)
                     {
                     SystemFolders = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.Folder);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 1)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Tasks) != 0)
                     {
                     SystemTasks = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.Task);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 2)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Processes) != 0)
                     {
                     SystemProcesses = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.Process);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 3)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Workflows) != 0)
                     {
                     SystemWorkflows = DataManager.GetAllWorkflows(true);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 4)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Triggers) != 0)
                     {
                     SystemTriggers = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.Trigger);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 5)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Users) != 0)
                     {
                     SystemUsers = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.User);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 6)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.UserGroups) != 0)
                     {
                     SystemUserGroups = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.UserGroup);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 7)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Agents) != 0)
                     {
                     SystemAgents = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.Agent);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 8)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentGroups) != 0)
                     {
                     SystemAgentGroups = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.AgentGroup);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 9)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentProperties) != 0)
                     {
                     SystemAgentProperties = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.ProcessProperties);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 10)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowProperties) != 0)
                     {
                     SystemWorkflowProperties = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.WorkflowProperties);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 16)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowItemProperties) != 0)
                     {
                     SystemWorkflowItemProperties = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.WorkflowItemProperties);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 11)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.TaskProperties) != 0)
                     {
                     SystemTaskProperties = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.TaskProperties);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 12)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ItemPermissions) != 0)
                     {
                     SystemItemPermissions = DataManager.GetAllItemPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 13)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.SystemPermissions) != 0)
                     {
                     SystemSystemPermissions = DataManager.GetAllSystemPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 18)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Exclusions) != 0)
                     {
                     SystemExclusionPeriods = DataManager.GetAllItemExclusionsForItem("%", AutoMate.Constructs.v11.ConstructType.Undefined);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 14)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.GeneralEvents) != 0)
                     {
                     SystemGeneralEvents = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v11.ConstructType.GeneralEvent, "");
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 15)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ExecutionEvents) != 0)
                     {
                     SystemExecutionEvents = DataManager.GetConstructsWithWhereClause(AutoMate.Constructs.v11.ConstructType.ExecutionEvent, "");
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 17)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ServerProperties) != 0)
                     {
                     SystemServerProperties = DataManager.GetServerProperties("{F910794D-0969-409d-9096-BB9A5BF3D5FE}");
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 19)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ApiPermissions) != 0)
                     {
                     SystemApiPermission = DataManager.GetAllApiPermissions();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 20)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Instances) != 0)
                     {
                     SystemInstances = DataManager.GetAllConstructs(AutoMate.Constructs.v11.ConstructType.Instance);
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 21)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Credentials) != 0)
                     {
                     SystemCredentials = DataManager.GetAllCredentialConstructs();
                     }
 
-                if ((BitFieldOfTablesToTransfer & (1 << 22)) != 0)
+                if ((BitFieldOfTablesToTransfer & (UInt64)Tables.VaultConnections) != 0)
                     {
                     SystemVaultConnections = DataManager.GetAllVaultConnectionConstructs();
                     }
@@ -1243,7 +1243,7 @@ namespace AutoMate.BPAServer.Migration.v11
             StringBuilder sb = new StringBuilder();
 
             #region Tasks
-            if ((BitFieldOfTablesToTransfer & (1 << 1)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Tasks) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1409,7 +1409,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Folders
-            if ((BitFieldOfTablesToTransfer & (1 << 0)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Folders) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1441,7 +1441,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Processes
-            if ((BitFieldOfTablesToTransfer & (1 << 2)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Processes) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1473,7 +1473,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Workflows
-            if ((BitFieldOfTablesToTransfer & (1 << 3)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Workflows) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1505,7 +1505,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Triggers ("Conditions")
-            if ((BitFieldOfTablesToTransfer & (1 << 4)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Triggers) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1537,7 +1537,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Users
-            if ((BitFieldOfTablesToTransfer & (1 << 5)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Users) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1691,7 +1691,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region UserGroups
-            if ((BitFieldOfTablesToTransfer & (1 << 6)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.UserGroups) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1724,7 +1724,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Agents
-            if ((BitFieldOfTablesToTransfer & (1 << 7)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Agents) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1757,7 +1757,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region AgentGroups
-            if ((BitFieldOfTablesToTransfer & (1 << 8)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentGroups) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1790,7 +1790,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region AgentProperties
-            if ((BitFieldOfTablesToTransfer & (1 << 9)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentProperties) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1823,7 +1823,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region WorkflowProperties
-            if ((BitFieldOfTablesToTransfer & (1 << 10)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowProperties) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1855,7 +1855,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Added WorkflowItemProperties
-            if ((BitFieldOfTablesToTransfer & (1 << 16)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowItemProperties) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1901,7 +1901,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region TaskProperties
-            if ((BitFieldOfTablesToTransfer & (1 << 11)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.TaskProperties) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1934,7 +1934,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region ItemPermissions
-            if ((BitFieldOfTablesToTransfer & (1 << 12)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ItemPermissions) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -1973,7 +1973,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region ExclusionPeriods
-            if ((BitFieldOfTablesToTransfer & (1 << 18)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Exclusions) != 0)
                 {
                 if (SystemExclusionPeriods != null && (SourceDataStoreVersion != 7 && SourceDataStoreVersion != 8))
                     {
@@ -2009,7 +2009,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
             
             #region SystemPermissions
-            if ((BitFieldOfTablesToTransfer & (1 << 13)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.SystemPermissions) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -2041,7 +2041,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region GeneralEvents
-            if ((BitFieldOfTablesToTransfer & (1 << 14)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.GeneralEvents) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -2074,7 +2074,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region ExecutionEvents
-            if ((BitFieldOfTablesToTransfer & (1 << 15)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ExecutionEvents) != 0)
                 {
                 RightNow = DateTime.Now;
                 int ProcessedCount = 0;
@@ -2141,7 +2141,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region APIPermissions
-            if ((BitFieldOfTablesToTransfer & (1 << 19)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ApiPermissions) != 0)
                 {
                 if (SystemApiPermission != null && (SourceDataStoreVersion != 7 && SourceDataStoreVersion != 8 && SourceDataStoreVersion != 9))
                     {
@@ -2167,7 +2167,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Instances
-            if ((BitFieldOfTablesToTransfer & (1 << 20)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Instances) != 0)
                 {
                 if (SystemInstances != null && (SourceDataStoreVersion != 7 && SourceDataStoreVersion != 8 && SourceDataStoreVersion != 9))
                     {
@@ -2193,7 +2193,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region Credentials
-            if ((BitFieldOfTablesToTransfer & (1 << 21)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Credentials) != 0)
                 {
                 if (SystemCredentials != null && (SourceDataStoreVersion != 7 && SourceDataStoreVersion != 8 && SourceDataStoreVersion != 9 && SourceDataStoreVersion != 10))
                     {
@@ -2219,7 +2219,7 @@ namespace AutoMate.BPAServer.Migration.v11
             #endregion
 
             #region VaultConnections
-            if ((BitFieldOfTablesToTransfer & (1 << 22)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.VaultConnections) != 0)
                 {
                 if (SystemVaultConnections != null && (SourceDataStoreVersion != 7 && SourceDataStoreVersion != 8 && SourceDataStoreVersion != 9 && SourceDataStoreVersion != 10))
                     {
@@ -2279,7 +2279,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 }
 
             StringBuilder sb = new StringBuilder();
-            if ((BitFieldOfTablesToTransfer & (1 << 0)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Folders) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2293,7 +2293,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(FolderTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 1)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Tasks) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2307,7 +2307,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(TaskTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 2)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Processes) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2321,7 +2321,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(ProcessTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 3)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Workflows) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2335,7 +2335,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(WorkflowTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 4)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Triggers) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2350,7 +2350,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(TriggerTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 5)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Users) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2364,7 +2364,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(UserTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 6)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.UserGroups) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2378,7 +2378,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(UserGroupTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 7)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Agents) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2392,7 +2392,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(AgentTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 8)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentGroups) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2406,7 +2406,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(AgentGroupTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 9)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.AgentProperties) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2420,7 +2420,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(AgentPropertiesTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 10)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowProperties) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2434,7 +2434,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(WorkflowPropertiesTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 16)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.WorkflowItemProperties) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2448,7 +2448,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(WorkflowItemPropertiesTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 11)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.TaskProperties) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2462,7 +2462,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(TaskPropertiesTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 12)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ItemPermissions) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2485,7 +2485,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(ItemPermissionsTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 13)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.SystemPermissions) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2499,7 +2499,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(SystemPermissionsTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 18)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Exclusions) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2532,7 +2532,7 @@ namespace AutoMate.BPAServer.Migration.v11
             sb.AppendLine(ServerPropertiesTime);
 
 
-            if ((BitFieldOfTablesToTransfer & (1 << 19)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ApiPermissions) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2546,7 +2546,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(ApiPermissionsTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 21)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Credentials) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2560,7 +2560,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(CredentialsTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 22)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.VaultConnections) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2574,7 +2574,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(VaultConnectionsTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 14)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.GeneralEvents) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2588,7 +2588,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(GeneralEventsPermissionsTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 15)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.ExecutionEvents) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
@@ -2602,7 +2602,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 sb.AppendLine(ExecutionEventsTime);
                 }
 
-            if ((BitFieldOfTablesToTransfer & (1 << 20)) != 0)
+            if ((BitFieldOfTablesToTransfer & (UInt64)Tables.Instances) != 0)
                 {
                 RightNow = DateTime.Now;
                 int MigratedCount = 0;
