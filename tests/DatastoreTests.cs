@@ -60,6 +60,7 @@ namespace AutoMate.BPAServer.Migration.v11.Tests
 
 				MigrationManager.QueryDoTablesExist(DataStoreType.MySql, Unreachable, ref CouldConnect, ref TablesExist);
 				Assert.False(CouldConnect);
+				Assert.ThrowsAny<System.Exception>(() => MigrationManager.CreateDatabaseTables(DataStoreType.MySql, Unreachable));
 			}
 		}
 

@@ -342,6 +342,7 @@ namespace AutoMate.BPAServer.Migration.v11
 					buffer.Append("For information regarding FIPS and how to manage its configuration visit: http://support.microsoft.com/kb/811833\n");
 
 					AutoMate.Utilities.v11.StringManager.GuardedWriteToEventLog("Automate Enterprise Data Migration", buffer.ToString(), System.Diagnostics.EventLogEntryType.Error);
+					throw;
 				}
 			}
 

@@ -301,6 +301,8 @@ namespace AutoMate.BPAServer.Migration.v11
 							toExport = false;
 							break;
 						}
+					if (toExport)
+						thePackage.Tasks.Add(theTask);
 				}
 
 				Task processTaskFlow = null;
@@ -323,11 +325,6 @@ namespace AutoMate.BPAServer.Migration.v11
 
 					if (GenerationLevel == 0)
 						theTask.ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}";
-
-					lock (thePackage.Tasks)
-					{
-						thePackage.Tasks.Add(theTask);
-					}
 
 					processTaskProperties = Task.Factory.StartNew(() =>
 						{
@@ -396,10 +393,7 @@ namespace AutoMate.BPAServer.Migration.v11
 												break;
 											}
 										}
-									}
 
-									lock (thePackage.ItemPermissions)
-									{
 										if (toAdd)
 											thePackage.ItemPermissions.Add(itemPermission);
 									}
@@ -459,6 +453,8 @@ namespace AutoMate.BPAServer.Migration.v11
 					foreach (TriggerConstruct tk in thePackage.Triggers)
 						if (tk.ID == Trigger.ID)
 							toExport = false;
+					if (toExport)
+						thePackage.Triggers.Add(Trigger);
 				}
 
 				Task processTaskPermissions = null;
@@ -474,11 +470,6 @@ namespace AutoMate.BPAServer.Migration.v11
 
 					if (GenerationLevel == 0)
 						Trigger.ParentID = "{5B00CA35-3EFB-41ea-95C0-D8B50B9BFA9F}";
-
-					lock (thePackage.Triggers)
-					{
-						thePackage.Triggers.Add(Trigger);
-					}
 
 					processTaskPermissions = Task.Factory.StartNew(() =>
 						{
@@ -573,6 +564,8 @@ namespace AutoMate.BPAServer.Migration.v11
 							toExport = false;
 							break;
 						}
+					if (toExport)
+						thePackage.Processes.Add(Process);
 				}
 
 				Task processPermissionsTask = null;
@@ -587,11 +580,6 @@ namespace AutoMate.BPAServer.Migration.v11
 
 					if (GenerationLevel == 0)
 						Process.ParentID = "{8E19BEB0-9625-4810-AF6E-5EAD7069E83C}";
-
-					lock (thePackage.Processes)
-					{
-						thePackage.Processes.Add(Process);
-					}
 
 					processPermissionsTask = Task.Factory.StartNew(() =>
 						{

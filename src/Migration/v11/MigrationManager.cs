@@ -293,6 +293,7 @@ namespace AutoMate.BPAServer.Migration.v11
                 }
             catch (Exception Exc)
                 {
+                throw;
                 }
             }
         /// <summary>
@@ -476,7 +477,7 @@ namespace AutoMate.BPAServer.Migration.v11
         private AML3ConversionResult ParseEnum(string intEnumValue)
             {
             int IntVal = 1;
-            int.TryParse(intEnumValue, out IntVal);
+            if (!int.TryParse(intEnumValue, out IntVal)) IntVal = 1;
             return (AML3ConversionResult)IntVal;
             }
 
@@ -1359,8 +1360,9 @@ namespace AutoMate.BPAServer.Migration.v11
                                 }
                             }
 
-                        ProcessedTasks++;
+                        System.Threading.Interlocked.Increment(ref ProcessedTasks);
                         }
+                    CurrentThreadProcess.Dispose();
                     RaiseOnConstructUpgraded("Tasks", ProcessedTasks, TotalCount);
 
                     QueueOfTasks.Pop();
